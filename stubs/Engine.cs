@@ -122,6 +122,8 @@ namespace UnityEngine
 		public static bool RunFrame()
 		{
 			Input.BeginFrame();
+			// A coroutine started during this frame has run to its first yield; it resumes next frame.
+			Routine[] resuming = Routines.ToArray();
 			foreach (Component c in Components.ToArray())
 			{
 				if (!c.started && Live(c))
@@ -133,7 +135,7 @@ namespace UnityEngine
 			foreach (Component c in Components.ToArray())
 				if (c.started && Live(c))
 					Send(c, "Update");
-			foreach (Routine r in Routines.ToArray())
+			foreach (Routine r in resuming)
 				if (!Step(r))
 					Routines.Remove(r);
 			Input.EndFrame();
