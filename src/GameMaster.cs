@@ -317,6 +317,9 @@ public class GameMaster : MonoBehaviour {
 	{
 		float timeAfterLatestAd = Time.time - TimeAtGameStart + PlayerPrefs.GetFloat("TimeAfterLatestAd");
 		PlayerPrefs.SetFloat("TimeAfterLatestAd", timeAfterLatestAd);
+		// The stored total now holds this scene's time, so a later check from the end menu counts
+		// only what is played after this.
+		TimeAtGameStart = Time.time;
 	}
 
 
