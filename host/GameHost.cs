@@ -65,7 +65,8 @@ public class GameHost
 				Application.LoadLevel("gameplay");
 				break;
 			case "click":
-				Engine.SendMessage(Find("GameMaster"), words[1]);
+				if (!Engine.SendMessage(Find("GameMaster"), words[1]))
+					throw new ArgumentException("no script on GameMaster has " + words[1]);
 				break;
 			case "key":
 				Engine.HoldKey(Enum.Parse<KeyCode>(words[1]));

@@ -179,13 +179,13 @@ namespace UnityEngine
 			return m;
 		}
 
-		// Calls the message where the component has it, as Unity does; an exception is printed and the
-		// frame goes on.
-		public static void Send(Component c, string message, params object[] args)
+		// Calls the message where the component has it, as Unity does, and returns whether it had it; an
+		// exception is printed and the frame goes on.
+		internal static bool Send(Component c, string message, params object[] args)
 		{
 			MethodInfo m = Method(c.GetType(), message);
 			if (m == null || !(c is MonoBehaviour))
-				return;
+				return false;
 			try
 			{
 				m.Invoke(c, m.GetParameters().Length == 0 ? null : args);
@@ -194,13 +194,17 @@ namespace UnityEngine
 			{
 				Print("Exception in " + c.GetType().Name + "." + message + ": " + e.InnerException);
 			}
+			return true;
 		}
 
-		// Every script on the object that has the method gets it, as a button's message does.
-		public static void SendMessage(GameObject go, string message, params object[] args)
+		// Every script on the object that has the method gets it, as a button's message does. Returns
+		// whether any script had it.
+		public static bool SendMessage(GameObject go, string message, params object[] args)
 		{
+			bool received = false;
 			foreach (Component c in go.components.ToArray())
-				Send(c, message, args);
+				received |= Send(c, message, args);
+			return received;
 		}
 
 		public static void HoldKey(KeyCode key)

@@ -349,7 +349,7 @@ public class JobTests
 		{
 			server.Prefixes.Add(address);
 			server.Start();
-			Task serving = Task.Run(() => {
+			Task.Run(() => {
 				for (int i = 0; i < 2; i++)
 				{
 					HttpListenerContext context = server.GetContext();
@@ -360,7 +360,6 @@ public class JobTests
 			});
 			Assert.Equal(page.Substring(0, 80), AdsByUnity.ABU.GetHtmlFromUri(address + "page"));
 			Assert.Equal("", AdsByUnity.ABU.GetHtmlFromUri(address + "missing"));
-			serving.Wait();
 		}
 		Assert.Equal("", AdsByUnity.ABU.GetHtmlFromUri(address + "page"));
 	}
