@@ -30,7 +30,7 @@ public class GameHost
 		Engine.Reset();
 		Engine.Platform = platform;
 		if (playerPrefsFile != null)
-			PlayerPrefs.UseFile(playerPrefsFile);
+			Engine.UsePlayerPrefsFile(playerPrefsFile);
 		Engine.RegisterScene("mainmenu", scenes.BuildMainMenu);
 		Engine.RegisterScene("gameplay", scenes.BuildGameplay);
 		Engine.LoadScene("mainmenu");

@@ -48,6 +48,12 @@ namespace UnityEngine
 			Everyplay.Reset();
 		}
 
+		// PlayerPrefs are loaded from the file and saved to it from now on.
+		public static void UsePlayerPrefsFile(string path)
+		{
+			PlayerPrefs.UseFile(path);
+		}
+
 		public static void Print(string line)
 		{
 			Printed.Add(line);

@@ -103,14 +103,18 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float angle;
-		public Vector3 axis;
+		public float x;
+		public float y;
+		public float z;
+		public float w;
 
-		public static Quaternion identity { get { return new Quaternion { axis = Vector3.forward }; } }
+		public static Quaternion identity { get { return new Quaternion { w = 1f }; } }
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
-			return new Quaternion { angle = angle, axis = axis };
+			float half = angle * (float)Math.PI / 360f;
+			Vector3 v = axis.normalized * (float)Math.Sin(half);
+			return new Quaternion { x = v.x, y = v.y, z = v.z, w = (float)Math.Cos(half) };
 		}
 	}
 

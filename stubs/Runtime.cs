@@ -138,7 +138,7 @@ namespace UnityEngine
 		static string file;
 
 		// Reads the file, one key=value a line, and writes every change back to it.
-		public static void UseFile(string path)
+		internal static void UseFile(string path)
 		{
 			file = path;
 			if (File.Exists(path))
@@ -191,13 +191,19 @@ namespace UnityEngine
 		public static void SetString(string key, string value)
 		{
 			values[key] = value;
-			if (file != null)
-				File.WriteAllLines(file, values.Select(v => v.Key + "=" + v.Value));
+			Save();
 		}
 
 		public static void DeleteAll()
 		{
 			values.Clear();
+			Save();
+		}
+
+		static void Save()
+		{
+			if (file != null)
+				File.WriteAllLines(file, values.Select(v => v.Key + "=" + v.Value));
 		}
 	}
 

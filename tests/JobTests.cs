@@ -159,7 +159,7 @@ public class JobTests
 		Assert.Contains("HitThePostSound", s.Do("hit Extra1 Head"));
 		Assert.Equal(Palette.GoalObjectActiveColor, Session.Get<tk2dSprite>("Extra1").color);
 		Assert.Equal(1, ScoreUI.SUI.GetScoreDuringLevel());
-		Assert.NotEqual(0f, Camera.main.transform.rotation.angle);
+		Assert.NotEqual(0f, Camera.main.transform.rotation.z);
 		Assert.True(GameMaster.GM.GetCurrentLevelScript().GetAdditionalGoalScored1());
 		string screen = s.Do("enter Goal Head");
 		Assert.Contains("Bonus1 \"+1\"", screen);
@@ -291,7 +291,7 @@ public class JobTests
 		Assert.InRange(view.position.y, 7.9f, 8f);
 
 		s.Do("key W", "wait 0");
-		Assert.NotEqual(0f, view.rotation.angle);
+		Assert.NotEqual(0f, view.rotation.z);
 		Assert.True(camera.ZoomFactor > 1f);
 
 		s.Do("enter Goal Head", "wait 2");

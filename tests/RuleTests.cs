@@ -55,9 +55,12 @@ public class RuleTests
 	public void ReplayButtonsHideInTheFirstRoundThenFollowRecording()
 	{
 		Session s = new Session(firstLaunch: false);
-		PlayerPrefsX.SetBool("RecordingEnabled", true);
 		Assert.DoesNotContain("replay button", s.Do("play"));
-		s.Do("click StartLevel", "enter Goal Head", "wait 3");
+		s.Do("click StartLevel");
+		Assert.False(GameMaster.GM.ReplayButtonLevelEnding.activeSelf);
+
+		PlayerPrefsX.SetBool("RecordingEnabled", true);
+		s.Do("enter Goal Head", "wait 3");
 		Assert.Contains("replay button", s.Screen);
 		Assert.True(GameMaster.GM.ReplayButtonLevelEnding.activeSelf);
 
