@@ -54,7 +54,7 @@ namespace UnityEngine
 			PlayerPrefs.UseFile(path);
 		}
 
-		public static void Print(string line)
+		internal static void Print(string line)
 		{
 			Printed.Add(line);
 		}
