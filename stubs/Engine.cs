@@ -110,6 +110,13 @@ namespace UnityEngine
 				Activated(child.gameObject);
 		}
 
+		// A component added outside a scene build to an active object wakes at once; the others stay as they are.
+		internal static void Added(Component c)
+		{
+			if (!Building && c.gameObject.activeInHierarchy)
+				Wake(c);
+		}
+
 		static void Wake(Component c)
 		{
 			c.awoken = true;

@@ -113,7 +113,7 @@ namespace UnityEngine
 			c.name = name;
 			components.Add(c);
 			Engine.Components.Add(c);
-			Engine.Activated(this);
+			Engine.Added(c);
 		}
 
 		public bool activeSelf { get { return active; } }
