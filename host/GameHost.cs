@@ -24,6 +24,7 @@ public class GameHost
 
 	readonly Scenes scenes = new Scenes();
 	bool quit;
+	string said;
 
 	public GameHost(RuntimePlatform platform, string playerPrefsFile)
 	{
@@ -42,6 +43,7 @@ public class GameHost
 	public string Run(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		said = "";
 		try
 		{
 			if (words.Length > 0)
@@ -51,7 +53,7 @@ public class GameHost
 		{
 			return e.Message + "\n" + Commands;
 		}
-		return Describe();
+		return said + Describe();
 	}
 
 	void Execute(string[] words)
@@ -75,10 +77,15 @@ public class GameHost
 				Engine.BeginTouch(new Vector2(Number(words[1]), Number(words[2])));
 				break;
 			case "hit":
-				Engine.Collide(Find(words[1]), Find(words[2]));
-				break;
 			case "enter":
-				Engine.Trigger(Find(words[1]), Find(words[2]));
+				// No physics step runs while time is stopped, so no contact comes then.
+				GameObject first = Find(words[1]), second = Find(words[2]);
+				if (Time.timeScale == 0)
+					said = "no contact: time is stopped\n";
+				else if (words[0] == "hit")
+					Engine.Collide(first, second);
+				else
+					Engine.Trigger(first, second);
 				break;
 			case "move":
 				Transform moved = Find(words[1]).transform;

@@ -19,6 +19,7 @@ public class JobTests
 		for (int page = 2; page <= 6; page++)
 			Assert.Contains("tutorial page " + page, s.Do("click TutorialNextPage"));
 		Assert.Contains("ready screen", s.Do("click TutorialNextPage"));
+		Assert.Contains("Score \"0\"", s.Do("enter Goal Head"));
 		Assert.Contains("sounds: GoSound", s.Do("click StartLevel"));
 		Assert.Contains("PopALimb", s.Do("wait 0.4", "key W"));
 		Assert.Contains("Score \"1\"", s.Do("enter Goal Head"));
