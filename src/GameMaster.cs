@@ -723,10 +723,10 @@ public class GameMaster : MonoBehaviour {
 			}
 		}
 
-		// At the last entry the order is redrawn. In set mode play then resumes at index 3, so the
+		// Past the last entry the order is redrawn. In set mode play then resumes at index 3, so the
 		// very easy and easy levels come only at the start of a set. Example: with 12 entries,
-		// index 11 triggers this.
-		if (LevelsPlayedIndex >= LevelIndexArray.Length -1)
+		// index 12 triggers this.
+		if (LevelsPlayedIndex >= LevelIndexArray.Length)
 		{
 			RandomizeLevelIndexArray();
 			

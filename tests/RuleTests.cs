@@ -6,7 +6,7 @@ using Xunit;
 public class RuleTests
 {
 	[Fact]
-	public void SetOrderKeepsItsQuotasCarriesAcrossRoundsAndIsRedrawnAtItsEnd()
+	public void SetOrderKeepsItsQuotasCarriesAcrossRoundsAndIsPlayedToItsLastLevel()
 	{
 		Session s = new Session(firstLaunch: false);
 		s.Do("play");
@@ -20,16 +20,17 @@ public class RuleTests
 		Assert.Equal(order, PlayerPrefsX.GetIntArray("LevelIndexArray"));
 		Assert.Same(Session.AllLevels[order[1]], GameMaster.GM.GetCurrentLevelScript());
 
-		// Round 11 plays the saved order's eleventh level; round 12 redraws and resumes at the first medium one.
+		// Rounds 11 and 12 play the saved order's last two levels; round 13 resumes at its first medium one.
 		s.Do("click GoToMainMenu");
 		PlayerPrefs.SetInt("LevelsPlayedDuringSet", 11);
 		PlayerPrefs.SetInt("LevelsPlayedIndex", 10);
 		s.Do("play");
 		Assert.Same(Session.AllLevels[order[10]], GameMaster.GM.GetCurrentLevelScript());
 		Assert.Contains("LevelName \"12. ", s.Do("click StartLevel", "enter Goal Head", "wait 3"));
-		int[] redrawn = PlayerPrefsX.GetIntArray("LevelIndexArray");
+		Assert.Same(Session.AllLevels[order[11]], GameMaster.GM.GetCurrentLevelScript());
+		Assert.Contains("LevelName \"13. ", s.Do("click StartLevel", "enter Goal Head", "wait 3"));
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelsPlayedIndex"));
-		Assert.Same(Session.AllLevels[redrawn[3]], GameMaster.GM.GetCurrentLevelScript());
+		Assert.Same(Session.AllLevels[order[3]], GameMaster.GM.GetCurrentLevelScript());
 		Assert.Equal(2, GameMaster.GM.GetCurrentLevelScript().Difficulty);
 
 		s = new Session(firstLaunch: false);
