@@ -71,9 +71,11 @@ public class Level : MonoBehaviour {
 	{
 		GoalsScoredInLevel++;
 
-		// With NeededGoals at 0 or below, the first goal already starts the victory.
-		if (GoalsScoredInLevel >= NeededGoals)
+		// With NeededGoals at 0 or below, the first goal already starts the victory. It starts only
+		// once; goals scored after that add to the score alone.
+		if (GoalsScoredInLevel >= NeededGoals && !FinalGoalScored)
 		{
+			FinalGoalScored = true;
 			// The coroutine runs on this Level, so deactivating the level object stops it.
 			StartCoroutine(GameMaster.GM.StartLevelVictory(0.5f));
 		}

@@ -139,6 +139,8 @@ public class JobTests
 		Assert.Equal(Palette.GoalObjectActiveColor, Session.Get<tk2dSprite>("Goal").color);
 		Assert.True(Session.Get<ParticleSystem>("GoalScoredParticles").enableEmission);
 		Assert.True(music.volume < 1f);
+		GameMaster.GM.GetCurrentLevelScript().AddGoal();
+		Assert.Null(Session.Find("Bonus3"));
 
 		string clock = Session.Get<tk2dTextMesh>("Clock").text;
 		s.Do("wait 1");
