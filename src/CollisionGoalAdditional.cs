@@ -26,7 +26,7 @@ public class CollisionGoalAdditional : MonoBehaviour {
 	public tk2dSprite[] BGSprites;
 	
 	//During collision applies Force to the head object in the direction from this object ot the collided object (head)
-	private float BounceForce;
+	private float BounceForce = 3000f;
 	private Vector2 BounceDirection;
 
 	//Which additional goal does this envolve

@@ -160,6 +160,7 @@ public class JobTests
 	{
 		Session s = new Session(firstLaunch: false).Started();
 		Assert.Contains("HitThePostSound", s.Do("hit Extra1 Head"));
+		Assert.True(Session.Get<Rigidbody2D>("Head").velocity.x > 0);
 		Assert.Equal(Palette.GoalObjectActiveColor, Session.Get<tk2dSprite>("Extra1").color);
 		Assert.Equal(1, ScoreUI.SUI.GetScoreDuringLevel());
 		Assert.NotEqual(0f, Camera.main.transform.rotation.z);
