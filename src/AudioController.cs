@@ -258,6 +258,10 @@ public class AudioController : MonoBehaviour {
 			
 			
 			LatestCollisionVoiceNumber = rndVoice;
+
+			// Closes the flag until Update has counted TimeBetweenCollisionVoices again.
+			CollisionVoiceCanBePlayed = false;
+			TimePassedBetweenCollisionVoices = 0f;
 			
 		}
 	}
