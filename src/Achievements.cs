@@ -13,11 +13,11 @@ public class Achievements : MonoBehaviour
 
 	/// <summary>
 	/// Only one Achievements is meant to be reachable through ACH. An instance that finds ACH
-	/// already set destroys the existing component and does not take its place.
+	/// already set destroys itself and leaves ACH as it was.
 	/// </summary>
 	void Awake () {
 		if (ACH != null)
-			Destroy(ACH);
+			Destroy(this);
 		else
 			ACH = this;
 	}

@@ -12,7 +12,7 @@ public class AdsByUnity : MonoBehaviour {
 	void Awake () {
 
 		if (ABU != null)
-			Destroy(ABU);
+			Destroy(this);
 		else
 			ABU = this;
 	

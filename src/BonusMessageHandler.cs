@@ -25,7 +25,7 @@ public class BonusMessageHandler : MonoBehaviour {
 	void Awake () {
 
 		if (BMH != null)
-			Destroy(BMH);
+			Destroy(this);
 		else
 			BMH = this;
 

@@ -46,7 +46,7 @@ public class ColorPalette : MonoBehaviour {
 		
 		//make sure the singleton is valid
 		if (CP != null) {
-			Destroy (CP);
+			Destroy (this);
 		}
 		else {
 			// Only the first instance to wake is stored in CP.
